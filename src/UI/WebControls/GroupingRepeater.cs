@@ -13,9 +13,9 @@ namespace FenviTec.Common.Web.UI.WebControls
     public class GroupingRepeater : Repeater
     {
         /// <summary>
-        /// These names are looked up with FindControl inside each item, so the item templates must
-        /// contain controls with exactly these IDs, normally hidden, for a group boundary to show
-        /// anything.
+        /// These names are looked up with FindControl inside each item. InitializeItem gives the
+        /// group templates these IDs; item templates may instead contain controls with exactly
+        /// these IDs, normally hidden, for a group boundary to show anything.
         /// </summary>
         private const string GroupHeader = "GroupHeader";
         private const string GroupFooter = "GroupFooter";
@@ -23,7 +23,7 @@ namespace FenviTec.Common.Web.UI.WebControls
         private const string SubGroupFooter = "SubGroupFooter";
 
         /// <summary>
-        /// Holds the previous item so a footer can be made visible on it once the next item shows
+        /// Holds the previous data item so a footer can be made visible on it once the next item shows
         /// the group has changed.
         /// </summary>
         private RepeaterItem _lastItem;
@@ -96,11 +96,11 @@ namespace FenviTec.Common.Web.UI.WebControls
                             _lastSubGroup = currentSubGroup; 
                         }
                     }
+                    _lastItem = e.Item;
                     break;
                 case ListItemType.Footer:
                     // The footer row closes the last open group and subgroup on the final data
-                    // item; with no data rows _lastItem is the header item, or null without a
-                    // header, and AddTemplate does nothing when it is null.
+                    // item; with no data rows _lastItem is null and AddTemplate does nothing.
                     AddTemplate(_lastItem, GroupFooter);
                     AddTemplate(_lastItem, SubGroupFooter);
                     break;
@@ -108,9 +108,36 @@ namespace FenviTec.Common.Web.UI.WebControls
                 case ListItemType.Header:
                     break;
             }
-            // Every item type updates _lastItem, so a separator between two rows would become the
-            // target of a footer.
-            _lastItem = e.Item;
+        }
+
+        /// <summary>
+        /// Override method InitializeItem <see cref="M:System.Web.UI.WebControls.Repeater.InitializeItem(RepeaterItem)"/>
+        /// </summary>
+        /// <param name="item"></param>
+        protected override void InitializeItem(RepeaterItem item)
+        {
+            // Each data row holds the group templates, hidden and under the names that
+            // AddTemplate looks up: headers before the row's own template, footers after it.
+            var dataRow = item.ItemType == ListItemType.Item || item.ItemType == ListItemType.AlternatingItem;
+            if (dataRow)
+            {
+                InstantiateHidden(item, GroupHeaderTemplate, GroupHeader);
+                InstantiateHidden(item, SubGroupHeaderTemplate, SubGroupHeader);
+            }
+            base.InitializeItem(item);
+            if (dataRow)
+            {
+                InstantiateHidden(item, SubGroupFooterTemplate, SubGroupFooter);
+                InstantiateHidden(item, GroupFooterTemplate, GroupFooter);
+            }
+        }
+
+        private static void InstantiateHidden(Control item, ITemplate template, string templateName)
+        {
+            if (template == null) return;
+            var holder = new PlaceHolder {ID = templateName, Visible = false};
+            template.InstantiateIn(holder);
+            item.Controls.Add(holder);
         }
 
         private static void AddTemplate(Control item, string templateName)

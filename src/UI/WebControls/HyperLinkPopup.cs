@@ -70,7 +70,6 @@ namespace FenviTec.Common.Web.UI.WebControls
         {
             // Text must be filled before ToolTip, because the tooltip falls back to the text,
             // which in turn falls back to the URL.
-            UpdateTarget();
             UpdateText();
             UpdateToolTip();
             base.OnPreRender(e);
@@ -86,15 +85,15 @@ namespace FenviTec.Common.Web.UI.WebControls
             // page code has changed NavigateUrl.
             UpdateName();
             SetNavigateUrl();
+            UpdateTarget();
             UpdateOnClick();
             base.RenderBeginTag(writer);
         }
 
         private void UpdateTarget()
         {
-            // _externalLink is set only in SetNavigateUrl, which runs later in RenderBeginTag, so
-            // on the first pre-render it is still false and the default target is not applied
-            // here.
+            // Runs after SetNavigateUrl has set _externalLink and before the popup script reads
+            // Target.
             if (_externalLink && string.IsNullOrEmpty(Target))
                 Target = DefaultTarget;
         }

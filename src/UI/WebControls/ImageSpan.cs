@@ -210,7 +210,7 @@ namespace FenviTec.Common.Web.UI.WebControls
         {
             // Copies each property declared on HyperLinkPopup or HyperLink that has a same-named
             // public property here, such as NavigateUrl, Name and the Popup settings; null values
-            // are left unset.
+            // and properties that cannot be set are left unset.
             if (_hyperlink == null) return;
             var hyperLinkControlType = typeof (HyperLinkPopup);
             var imageSpanType = typeof (ImageSpan);
@@ -221,7 +221,7 @@ namespace FenviTec.Common.Web.UI.WebControls
                 if (property.DeclaringType == typeof(HyperLinkPopup) || property.DeclaringType == typeof(HyperLink))
                 {
                     var info = imageSpanType.GetProperty(property.Name);
-                    if (info != null)
+                    if (info != null && property.CanWrite)
                     {
                         var v = info.GetValue(this, null);
                         if (v != null)

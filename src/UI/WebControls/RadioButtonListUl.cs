@@ -18,16 +18,14 @@ namespace FenviTec.Common.Web.UI.WebControls
             // The items are written by hand below, so the child controls built by the base list
             // are dropped.
             Controls.Clear();
-            // {0} is the quote character so the format string needs no escaped quotes; name uses
-            // "$" and id uses "_" with the item index.
+            // {0} is the quote character so the format string needs no escaped quotes; the radios
+            // share the list's UniqueID as their name, and id uses "_" with the item index.
             const string radioButtonFormat = "<input id={0}{1}{0} name={0}{2}{0} type={0}radio{0} value={0}{3}{0}{4} />";
             const string lableFormat = "<label for={0}{1}{0}>{2}</label>";
 
             output.WriteLine("<ul>");
             for (var i = 0; i < Items.Count; i++)
             {
-                // The indent only grows across the loop and is never reduced, so each item is
-                // indented further than the last.
                 output.Indent++;
                 output.Indent++;
                 output.WriteLine("<li>");
@@ -37,17 +35,17 @@ namespace FenviTec.Common.Web.UI.WebControls
 
                 // Value and text are HTML-encoded, so item values and text cannot break out of the
                 // attribute or the label.
-                bString.AppendFormat(radioButtonFormat, '"', ClientID + "_" + i, ClientID + "$" + i, HttpUtility.HtmlAttributeEncode(Items[i].Value), Items[i].Selected ? " checked" : "");
+                bString.AppendFormat(radioButtonFormat, '"', ClientID + "_" + i, UniqueID, HttpUtility.HtmlAttributeEncode(Items[i].Value), Items[i].Selected ? " checked" : "");
                 bString2.AppendFormat(lableFormat, '"', ClientID + "_" + i, HttpUtility.HtmlEncode(Items[i].Text));
 
                 output.WriteLine(bString.ToString());
                 output.WriteLine(bString2.ToString());
 
-                output.Indent++;
+                output.Indent--;
                 output.WriteLine("</li>");
                 output.WriteLine();
-                output.Indent++;
-                output.Indent++;
+                output.Indent--;
+                output.Indent--;
             }
             output.WriteLine("</ul>");
         }
