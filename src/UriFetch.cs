@@ -53,6 +53,7 @@ namespace FenviTec.Common.Web
                     }
                 }
                 while (count > 0);
+                response.Close();
             }
             catch (Exception ex)
             {

@@ -1,0 +1,2 @@
+<%@ Page Language="C#" %>
+<ft:MetaElement runat="server" Type="keywords" Content="a,b" />
