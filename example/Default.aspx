@@ -8,7 +8,6 @@
 <body>
   <form runat="server">
     <p><ft:HyperLinkPopup runat="server" NavigateUrl="www.example.org" Popup="true" PopupWidth="640" PopupHeight="480" /></p>
-    <p><ft:ImageSpan runat="server" ImageUrl="~/logo.png" Title="Logo" Width="120" Height="40" NavigateUrl="~/Default.aspx" /></p>
     <ft:RadioButtonListUl ID="Size" runat="server">
       <asp:ListItem Value="S" Text="Small" Selected="True" />
       <asp:ListItem Value="L" Text="Large" />
