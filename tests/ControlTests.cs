@@ -83,7 +83,8 @@ namespace BackEnd.Tests
         [Fact]
         public async Task RadioButtonListUlRendersOneGroupAndReadsThePostedChoice()
         {
-            var lines = Site.Lines(await _site.Get("Radio.aspx"));
+            var page = await _site.Get("Radio.aspx");
+            var lines = Site.Lines(page);
             Assert.Equal(new[]
             {
                 "<ul>", "<li>",
@@ -94,7 +95,6 @@ namespace BackEnd.Tests
                 "<label for=\"W_Radio_1\">B</label>",
                 "</li>", "</ul>"
             }, lines.SkipWhile(line => line != "<ul>").TakeWhile(line => line != "</td>"));
-            var page = await _site.Get("Radio.aspx");
             Assert.Single(page.Split('\n').Where(line => line.TrimStart() == "<li>").Distinct());
             var response = await _site.PostBack("Radio.aspx", "W$Radio", "x&y");
             Assert.Contains("Chosen=0", await response.Content.ReadAsStringAsync());
