@@ -77,7 +77,11 @@ namespace BackEnd.Tests
         [Fact]
         public async Task GroupingRepeaterOpensAndClosesGroupsAroundTheRows()
         {
-            Assert.Equal("[A:(xone),(ytwo)],[B:(zthree)].", (await _site.Get("Grouping.aspx")).Trim());
+            var page = await _site.Get("Grouping.aspx");
+            Assert.Equal("[A:(xone),(ytwo)],[B:(zthree)].", Site.Lines(page)[0]);
+            Assert.Contains("|[G(Sa1S)G][G(Sb1S)(Sb2S)G]|", page);
+            var response = await _site.PostBack("Grouping.aspx");
+            Assert.Contains("|[G(Sa1S)G][G(Sb1S)(Sb2S)G]|", await response.Content.ReadAsStringAsync());
         }
 
         [Fact]

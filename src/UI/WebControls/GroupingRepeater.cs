@@ -71,12 +71,12 @@ namespace FenviTec.Common.Web.UI.WebControls
                             //then footers need to be inner or first row.
                             //Similarly, if also SubGroup needs to be an inner row then footers must be automatically added
                             //after subgroup rows and group rows to represent column spanning end rows.
-                            if (bSubGroup && _lastSubGroup != null && !_lastSubGroup.Equals(currentSubGroup))
+                            // A group change also closes the open subgroup and opens a new one,
+                            // even when the subgroup value is the same in both groups.
+                            var groupChanged = bGroup && _lastGroup != null && !_lastGroup.Equals(currentGroup);
+                            if (bSubGroup && _lastSubGroup != null && (groupChanged || !_lastSubGroup.Equals(currentSubGroup)))
                                 AddTemplate(_lastItem, SubGroupFooter);
-                            // A group change also closes the subgroup, because the subgroup footer
-                            // check above runs first and the subgroup header check below runs
-                            // after the group header.
-                            if (bGroup && _lastGroup != null && !_lastGroup.Equals(currentGroup))
+                            if (groupChanged)
                                 AddTemplate(_lastItem, GroupFooter);
                             if (bGroup)
                             {
@@ -87,7 +87,7 @@ namespace FenviTec.Common.Web.UI.WebControls
                             }
                             if (bSubGroup)
                             {
-                                if (_lastSubGroup == null || !_lastSubGroup.Equals(currentSubGroup))
+                                if (groupChanged || _lastSubGroup == null || !_lastSubGroup.Equals(currentSubGroup))
                                     AddTemplate(e.Item, SubGroupHeader);
                             }
                             // Both values are stored even when only one column is set, so the
@@ -98,16 +98,23 @@ namespace FenviTec.Common.Web.UI.WebControls
                     }
                     _lastItem = e.Item;
                     break;
-                case ListItemType.Footer:
-                    // The footer row closes the last open group and subgroup on the final data
-                    // item; with no data rows _lastItem is null and AddTemplate does nothing.
-                    AddTemplate(_lastItem, GroupFooter);
-                    AddTemplate(_lastItem, SubGroupFooter);
-                    break;
-                    
                 case ListItemType.Header:
                     break;
             }
+        }
+
+        /// <summary>
+        /// Override method CreateControlHierarchy <see cref="M:System.Web.UI.WebControls.Repeater.CreateControlHierarchy(System.Boolean)"/>
+        /// </summary>
+        /// <param name="useDataSource"></param>
+        protected override void CreateControlHierarchy(bool useDataSource)
+        {
+            base.CreateControlHierarchy(useDataSource);
+            // Once all rows are made, with or without a footer row, the last open group and
+            // subgroup close on the final data item; with no data rows bound _lastItem is null
+            // and AddTemplate does nothing.
+            AddTemplate(_lastItem, GroupFooter);
+            AddTemplate(_lastItem, SubGroupFooter);
         }
 
         /// <summary>
