@@ -18,7 +18,7 @@ namespace FenviTec.Common.Web
         /// Reads the response in 8 KB chunks.
         /// </summary>
         private const int BufferSize = 8192;
-        private const string RegExpHtmlTitle = @"<title>(?'title'.+)</title>";
+        private const string RegExpHtmlTitle = @"<title>(?'title'.+?)</title>";
         private const string RegExpHtmlHref = "<a[^<]*href=\\\"([^\"]+)\\\"";
         private const string RegExpHtmlHrefTitles = "<a[^<]*href=\\\"([^\"]+)\\\"[^>]*>([^<]*)</a>";
         private string _errorMessage;
@@ -33,11 +33,16 @@ namespace FenviTec.Common.Web
             var sb = new StringBuilder();
             var buf = new byte[BufferSize];
 
+            // A decoder keeps a character that is split between two chunks.
+            var decoder = Encoding.UTF8.GetDecoder();
+            var chars = new char[Encoding.UTF8.GetMaxCharCount(BufferSize)];
+
             var request = (HttpWebRequest) WebRequest.Create(uri);
+            HttpWebResponse response = null;
 
             try
             {
-                var response = (HttpWebResponse) request.GetResponse();
+                response = (HttpWebResponse) request.GetResponse();
                 Stream resStream = response.GetResponseStream();
 
                 int count;
@@ -46,20 +51,24 @@ namespace FenviTec.Common.Web
                     count = resStream.Read(buf, 0, buf.Length);
                     if (count != 0)
                     {
-                        // Each chunk is decoded as ASCII, so non-ASCII characters in the page come
-                        // out as '?'.
-                        string tempString = Encoding.ASCII.GetString(buf, 0, count);
+                        // The page is decoded as UTF-8, which reads ASCII pages unchanged.
+                        string tempString = new string(chars, 0, decoder.GetChars(buf, 0, count, chars, 0));
                         sb.Append(tempString);
                     }
                 }
                 while (count > 0);
-                response.Close();
             }
             catch (Exception ex)
             {
                 // Any failure, from a request error to a bad read, is reported through
                 // ErrorMessage and the method returns whatever was read so far, possibly empty.
                 _errorMessage = string.Format("Error: {0}", ex.Message);
+            }
+            finally
+            {
+                // Closing the response also closes its stream and frees the connection.
+                if (response != null)
+                    response.Close();
             }
             return sb.ToString();
         }
@@ -117,20 +126,23 @@ namespace FenviTec.Common.Web
         public List<string> GetValuesFromResponse(string uri, string regExpPattern)
         {
             List<string> values = new List<string>();
+            const RegexOptions options = RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace;
 
-            ArrayList groupings = ExtractGroupings(uri, regExpPattern, RegexOptions.Singleline | RegexOptions.IgnorePatternWhitespace, false);
+            ArrayList groupings = ExtractGroupings(uri, regExpPattern, options, false);
+            // Group names come in group number order, so the comma-joined values follow the
+            // group order of the pattern; the whole match is not in the table.
+            var groupNames = new Regex(regExpPattern, options).GetGroupNames();
             
             foreach (Hashtable h in groupings)
             {
                 var strValues = new StringBuilder();
                 int i = 0;
-                // Hashtable order is not guaranteed, so the comma-joined values may not follow the
-                // group order of the pattern.
-                foreach (DictionaryEntry pair in h)
+                foreach (var name in groupNames)
                 {
+                    if (!h.ContainsKey(name)) continue;
                     if (i > 0)
                         strValues.Append(",");
-                    strValues.Append(pair.Value.ToString());
+                    strValues.Append(h[name].ToString());
                     i++;
                 }
                 values.Add(strValues.ToString());
@@ -175,8 +187,8 @@ namespace FenviTec.Common.Web
         /// <returns></returns>
         public string GetPageTitle(string uri)
         {
-            // Singleline lets the title match across line breaks; with more than one title element
-            // the greedy group can stretch to the last closing tag.
+            // Singleline lets the title match across line breaks; the lazy group stops at the first
+            // closing tag.
             return GetValueFromResponse(uri, RegExpHtmlTitle, "title");
         }
 

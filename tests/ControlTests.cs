@@ -45,7 +45,7 @@ namespace BackEnd.Tests
         {
             Assert.Equal(new[]
             {
-                "<a title=\"~/a.aspx\" Onclick=\"window.open(&#39;/a.aspx&#39;,&#39;&#39;,&#39;width=300,height=200,location=0,menubar=0,resizable=0,scrollbars=1,statusbar=0,left=0,top=0&#39;,&#39;True&#39;);return false;\" href=\"../a.aspx\">~/a.aspx</a>",
+                "<a title=\"~/a.aspx\" Onclick=\"window.open(&#39;/a.aspx&#39;,&#39;&#39;,&#39;width=300,height=200,location=0,menubar=0,resizable=0,scrollbars=1,status=0,left=0,top=0,toolbar=0,titlebar=1,channelmode=0,directories=0,fullscreen=0&#39;,true);return false;\" href=\"../a.aspx\">~/a.aspx</a>",
                 "<a title=\"~/a.aspx\" href=\"../a.aspx\">~/a.aspx</a>"
             }, Site.Lines(await _site.Get("popups/HyperLink.aspx")));
         }
@@ -55,7 +55,7 @@ namespace BackEnd.Tests
         {
             Assert.Equal(new[]
             {
-                "<span class=\"box\"><a title=\"Photo\" Name=\"p\" Onclick=\"window.open(&#39;http://www.example.org&#39;,&#39;_new&#39;,&#39;width=300,height=800,location=0,menubar=0,resizable=0,scrollbars=0,statusbar=0,left=0,top=0&#39;,&#39;True&#39;);return false;\" href=\"http://www.example.org\" target=\"_new\"><img src=\"../img/photo.jpg\" alt=\"Photo\" /><span class=\"imgTitle\">Photo</span></a></span>",
+                "<span class=\"box\"><a title=\"Photo\" Name=\"p\" Onclick=\"window.open(&#39;http://www.example.org&#39;,&#39;_new&#39;,&#39;width=300,height=800,location=0,menubar=0,resizable=0,scrollbars=0,status=0,left=0,top=0,toolbar=0,titlebar=1,channelmode=0,directories=0,fullscreen=0&#39;,true);return false;\" href=\"http://www.example.org\" target=\"_new\"><img src=\"../img/photo.jpg\" alt=\"Photo\" /><span class=\"imgTitle\">Photo</span></a></span>",
                 "<span class=\"imgContainer\" style=\"display:inline-block;height:40px;width:120px;\"><img src=\"../img/photo.jpg\" alt=\"photo\" style=\"height:40px;width:120px;\" /></span>"
             }, Site.Lines(await _site.Get("popups/ImageSpan.aspx")));
         }
@@ -67,7 +67,7 @@ namespace BackEnd.Tests
             Assert.StartsWith("<object classid=\"6BF52A52-394A-11d3-B153-00C04F79FAA6\" codebase=\"http://activex.microsoft.com/activex/controls/mplayer/en/ nsmp2inf.cab\" width=\"200\" height=\"30\" type=\"audio/wav\" data=\"media/a.wav\"", parts[0]);
             Assert.Contains("<param name=\"autoplay\" value=\"true\"></param><param name=\"autostart\" value=\"1\"></param><param name=\"pluginspage\" value=\"http://www.microsoft.com/windows/windowsmedia/download/\"></param><object type=\"audio/wav\" data=\"media/a.wav\" width=\"200\" height=\"30\"><param name=\"src\" value=\"media/a.wav\"></param>", parts[0]);
             Assert.EndsWith("<embed src=\"media/a.wav\" type=\"audio/wav\" width=\"200\" height=\"30\" autostart=\"true\" controller=\"false\" pluginspage=\"http://www.microsoft.com/windows/windowsmedia/download/\"></embed><a href=\"media/a.wav\" title=\"Song\">Song</a></object>\n</object>", parts[0]);
-            Assert.Contains("<script language=\"JavaScript\" type=\"text/javascript\">QT_WriteOBJECT(&#39;media/a.wav&#39;,&#39;200&#39;,&#39;30&#39;,&#39;&#39;,&#39;emb#pluginspage&#39;,&#39;http://www.microsoft.com/windows/windowsmedia/download/&#39;,&#39;autoplay&#39;,&#39;false&#39;,&#39;controller&#39;,&#39;false&#39;)</script>", parts[1]);
+            Assert.Contains("<script language=\"JavaScript\" type=\"text/javascript\">QT_WriteOBJECT('media/a.wav','200','30','','emb#pluginspage','http://www.microsoft.com/windows/windowsmedia/download/','autoplay','false','controller','false')</script>", parts[1]);
             Assert.DoesNotContain("<param", parts[1]);
             Assert.StartsWith("<object classid=\"clsid:02BF25D5-8C17-4B23-BC80-D3488ABDDC6B\" codebase=\"http://www.apple.com/qtactivex/qtplugin.cab\" width=\"0\" height=\"16\"", parts[2]);
             Assert.Contains("<param name=\"pluginspage\" value=\"http://www.apple.com/quicktime/download/\">", parts[2]);
@@ -79,9 +79,9 @@ namespace BackEnd.Tests
         {
             var page = await _site.Get("Grouping.aspx");
             Assert.Equal("[A:(xone),(ytwo)],[B:(zthree)].", Site.Lines(page)[0]);
-            Assert.Contains("|[G(Sa1S)G][G(Sb1S)(Sb2S)G]|", page);
+            Assert.Contains("|[G(Sa1S)G][G(Sb1S)(Sb2S)G][G(Sa2S)G]|", page);
             var response = await _site.PostBack("Grouping.aspx");
-            Assert.Contains("|[G(Sa1S)G][G(Sb1S)(Sb2S)G]|", await response.Content.ReadAsStringAsync());
+            Assert.Contains("|[G(Sa1S)G][G(Sb1S)(Sb2S)G][G(Sa2S)G]|", await response.Content.ReadAsStringAsync());
         }
 
         [Fact]
@@ -127,7 +127,7 @@ namespace BackEnd.Tests
         {
             var popup = await _site.PostBack("popups/PayPal.aspx?js=true", "Note", "x", "Buy", "");
             Assert.Equal(HttpStatusCode.OK, popup.StatusCode);
-            Assert.Contains("window.open('https://paypal.test/?cmd=_s-xclick&id=B3&cur=GBP&v=x','Popup','width=1200,height=800,location=1,menubar=0,resizable=1,scrollbars=1,statusbar=1,left=0,top=0','True');", await popup.Content.ReadAsStringAsync());
+            Assert.Contains("window.open('https://paypal.test/?cmd=_s-xclick&id=B3&cur=GBP&v=x','Popup','width=1200,height=800,location=1,menubar=0,resizable=1,scrollbars=1,status=1,left=0,top=0,toolbar=0,titlebar=1,channelmode=0,directories=0,fullscreen=0',true);", await popup.Content.ReadAsStringAsync());
             var redirect = await _site.PostBack("popups/PayPal.aspx?js=false", "Note", "x", "Buy", "");
             Assert.Equal("https://paypal.test/?cmd=_s-xclick&id=B3&cur=GBP&v=x", redirect.Headers.Location.OriginalString);
         }
@@ -136,7 +136,7 @@ namespace BackEnd.Tests
         public async Task ServerTransferAnswersWithTheTargetPage()
         {
             Assert.Equal("<meta Type=\"keywords\" Content=\"a,b\" />", (await _site.Get("Transfer.aspx?to=Meta.aspx")).Trim());
-            Assert.EndsWith("Not transferred", (await _site.Get("Transfer.aspx")).Trim());
+            Assert.Equal("Init|\n<a id=\"Go\" class=\"aspNetDisabled\"></a>Not transferred", (await _site.Get("Transfer.aspx")).Trim());
         }
 
         [Fact]
@@ -144,8 +144,8 @@ namespace BackEnd.Tests
         {
             Assert.Equal(new[]
             {
-                "window.open(this.href,'Popup','width=1200,height=800,location=1,menubar=0,resizable=1,scrollbars=1,statusbar=1,left=0,top=0','True');return false;",
-                "window.open('/docs/a.aspx','Doc','width=300,height=800,location=1,menubar=0,resizable=1,scrollbars=1,statusbar=1,left=0,top=0','False');",
+                "window.open(this.href,'Popup','width=1200,height=800,location=1,menubar=0,resizable=1,scrollbars=1,status=1,left=0,top=0,toolbar=0,titlebar=1,channelmode=0,directories=0,fullscreen=0',true);return false;",
+                "window.open('/docs/a.aspx','Doc','width=300,height=800,location=1,menubar=0,resizable=1,scrollbars=1,status=1,left=0,top=0,toolbar=0,titlebar=1,channelmode=0,directories=0,fullscreen=0',false);",
                 "return false;"
             }, Site.Lines(await _site.Get("Popup.aspx")));
         }

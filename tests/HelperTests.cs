@@ -14,7 +14,7 @@ namespace BackEnd.Tests
         [Fact]
         public async Task WebUtilsReadsTheQueryStringAndTheSession()
         {
-            Assert.Equal("a b|42|2.5|True|0|0|5|True|True|False", (await _site.Get("Request.aspx?s=a%2520b&i=42&d=2.5")).Trim());
+            Assert.Equal("a+b%20|42|2.5|True|0|0|5|True|True|False", (await _site.Get("Request.aspx?s=a%2Bb%2520&i=42&d=2.5")).Trim());
         }
 
         [Fact]
@@ -37,8 +37,8 @@ namespace BackEnd.Tests
         {
             var lines = Site.Lines(await _site.Get("Fetch.aspx"));
             var found = lines[0].Split('|');
-            Assert.Equal(new[] { "Link list", "one.htm;two.htm" }, found.Take(2));
-            Assert.Equal(new[] { "One,one.htm", "Two,two.htm" }, found[2].Split(';').Select(pair => string.Join(",", pair.Split(',').OrderBy(value => value))));
+            Assert.Equal(new[] { "Link list café", "one.htm;two.htm" }, found.Take(2));
+            Assert.Equal("one.htm,One;two.htm,Two", found[2]);
             Assert.Equal(new[] { "one", "page=one;page=two", "0=href=\"one,page=one;0=href=\"two,page=two", "True" }, found.Skip(3));
             Assert.Equal("|True", lines[1]);
             Assert.Matches("^0\\|.+", lines[2]);

@@ -43,10 +43,9 @@ namespace FenviTec.Common.Web.UI {
         /// <returns>The value from the query string as a String.</returns>
         public static string GetValueFromQueryStringAsString(string key) {
             string result = null;
-            // ASP.NET has already decoded QueryString values, so this decodes a second time. A raw
-            // "a%2Bb" arrives as "a+b" and comes back as "a b".
+            // ASP.NET has already decoded QueryString values, so a raw "a%2Bb" comes back as "a+b".
             if (global::System.Web.HttpContext.Current.Request.QueryString[key] != null) {
-                result = global::System.Web.HttpContext.Current.Server.UrlDecode(global::System.Web.HttpContext.Current.Request.QueryString[key]);
+                result = global::System.Web.HttpContext.Current.Request.QueryString[key];
             }
             return result;
         }

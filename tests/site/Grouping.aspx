@@ -4,7 +4,8 @@ void Page_Load(object sender, EventArgs e) {
     Rows.DataSource = new[] { new { L = "A", S = "x", N = "one" }, new { L = "A", S = "y", N = "two" }, new { L = "B", S = "z", N = "three" } };
     Rows.DataBind();
     if (IsPostBack) return;
-    Towns.DataSource = new[] { new { L = "North", S = "Ayr", N = "a1" }, new { L = "South", S = "Ayr", N = "b1" }, new { L = "South", S = "Bath", N = "b2" } };
+    Towns.DataSource = new[] { new { L = "North", S = "Ayr", N = "a1" }, new { L = "South", S = "Ayr", N = "b1" }, new { L = "South", S = "Bath", N = "b2" }, new { L = "North", S = "Ayr", N = "a2" } };
+    Towns.DataBind();
     Towns.DataBind();
 }
 </script>

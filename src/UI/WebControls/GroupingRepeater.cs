@@ -109,6 +109,11 @@ namespace FenviTec.Common.Web.UI.WebControls
         /// <param name="useDataSource"></param>
         protected override void CreateControlHierarchy(bool useDataSource)
         {
+            // Each DataBind starts with no previous group, so a second bind in the same request
+            // neither skips its first headers nor puts footers on the rows it replaces.
+            _lastItem = null;
+            _lastGroup = null;
+            _lastSubGroup = null;
             base.CreateControlHierarchy(useDataSource);
             // Once all rows are made, with or without a footer row, the last open group and
             // subgroup close on the final data item; with no data rows bound _lastItem is null

@@ -144,7 +144,8 @@ namespace FenviTec.Common.Web.UI.WebControls {
                 js.AppendFormat(",'controller','{0}'", Controller.ToString().ToLower());
                 js.Append(")");
 
-                jsTag.InnerText = js.ToString();
+                // Script content is not HTML-decoded by the browser, so it is written as is.
+                jsTag.InnerHtml = js.ToString();
                 Controls.Add(jsTag);
             } else {
                 // The outer object uses classid and codebase. The nested object built below uses

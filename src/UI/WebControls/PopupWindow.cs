@@ -16,11 +16,11 @@ namespace FenviTec.Common.Web.UI.WebControls {
         /// quotes because it may hold the expression this.href; literal URLs arrive already quoted
         /// from GetRelativeNavigateUrl.
         /// </summary>
-        private const string PopupScript = "window.open({0},'{1}','{2}','{3}');";
+        private const string PopupScript = "window.open({0},'{1}','{2}',{3});";
         /// <summary>
         /// Boolean features are written as 1 or 0.
         /// </summary>
-        private const string FeaturesFormat = "width={0},height={1},location={2},menubar={3},resizable={4},scrollbars={5},statusbar={6},left={7},top={8}";
+        private const string FeaturesFormat = "width={0},height={1},location={2},menubar={3},resizable={4},scrollbars={5},status={6},left={7},top={8},toolbar={9},titlebar={10},channelmode={11},directories={12},fullscreen={13}";
         private bool _channelmode;
         private bool _directories;
         private bool _fullscreen;
@@ -51,11 +51,12 @@ namespace FenviTec.Common.Web.UI.WebControls {
             // A "#" URL is never quoted and gets no window.open call. With Link on, the whole
             // script is then just return false;.
             if (url != "#") {
-                features.AppendFormat(FeaturesFormat, _width, _height, _location ? 1 : 0, _menubar ? 1 : 0, _resizable ? 1 : 0, _scrollbars ? 1 : 0, _status ? 1 : 0, _left, _top);
-                // The replace flag is a bool, so it is written as 'True' or 'False'. With the
-                // defaults and no URL the result is
-                // window.open(this.href,'Popup','width=1200,height=800,location=1,menubar=0,resizable=1,scrollbars=1,statusbar=1,left=0,top=0','True');
-                script.AppendFormat(PopupScript, url, _name, features, _replace);
+                features.AppendFormat(FeaturesFormat, _width, _height, _location ? 1 : 0, _menubar ? 1 : 0, _resizable ? 1 : 0, _scrollbars ? 1 : 0, _status ? 1 : 0, _left, _top,
+                    _toolbar ? 1 : 0, _titlebar ? 1 : 0, _channelmode ? 1 : 0, _directories ? 1 : 0, _fullscreen ? 1 : 0);
+                // The replace flag is written as a script boolean. With the defaults and no URL
+                // the result is
+                // window.open(this.href,'Popup','width=1200,height=800,location=1,menubar=0,resizable=1,scrollbars=1,status=1,left=0,top=0,toolbar=0,titlebar=1,channelmode=0,directories=0,fullscreen=0',true);
+                script.AppendFormat(PopupScript, url, _name, features, _replace ? "true" : "false");
             }
             // Returning false from the click handler stops the link's own navigation, so only the
             // popup opens.

@@ -22,9 +22,9 @@ namespace FenviTec.Common.Web.UI.WebControls
         protected override void OnInit(EventArgs e)
         {
             // The transfer happens during init, so the rest of the page lifecycle is stopped; with
-            // no URL the control only skips the base init call.
-            if (string.IsNullOrEmpty(NavigateUrl)) return;
-            HttpContext.Current.Server.Transfer(NavigateUrl);
+            // no URL the control initialises as a plain link.
+            if (!string.IsNullOrEmpty(NavigateUrl))
+                HttpContext.Current.Server.Transfer(NavigateUrl);
             base.OnInit(e);
         }
         #endregion
