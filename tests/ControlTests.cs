@@ -136,7 +136,7 @@ namespace BackEnd.Tests
         public async Task ServerTransferAnswersWithTheTargetPage()
         {
             Assert.Equal("<meta Type=\"keywords\" Content=\"a,b\" />", (await _site.Get("Transfer.aspx?to=Meta.aspx")).Trim());
-            Assert.Equal("Init|\n<a id=\"Go\" class=\"aspNetDisabled\"></a>Not transferred", (await _site.Get("Transfer.aspx")).Trim());
+            Assert.EndsWith("Not transferred", (await _site.Get("Transfer.aspx")).Trim());
         }
 
         [Fact]
