@@ -111,7 +111,7 @@ namespace FenviTec.Common.Web.UI {
             }
             // When encoding, "a&b" becomes "a&amp;b".
             if (!htmlEncode) return value;
-            return global::System.Web.HttpContext.Current.Server.HtmlEncode(value);
+            return server.HtmlEncode(value);
         }
         /// <summary>
         /// Gets the value from the control as an Integer.
