@@ -21,7 +21,7 @@ namespace FenviTec.Common.Web.UI.WebControls
             // {0} is the quote character so the format string needs no escaped quotes; the radios
             // share the list's UniqueID as their name, and id uses "_" with the item index.
             const string radioButtonFormat = "<input id={0}{1}{0} name={0}{2}{0} type={0}radio{0} value={0}{3}{0}{4} />";
-            const string lableFormat = "<label for={0}{1}{0}>{2}</label>";
+            const string labelFormat = "<label for={0}{1}{0}>{2}</label>";
 
             output.WriteLine("<ul>");
             for (var i = 0; i < Items.Count; i++)
@@ -30,16 +30,16 @@ namespace FenviTec.Common.Web.UI.WebControls
                 output.Indent++;
                 output.WriteLine("<li>");
                 output.Indent++;
-                var bString = new global::System.Text.StringBuilder();
-                var bString2 = new global::System.Text.StringBuilder();
+                var radioButton = new global::System.Text.StringBuilder();
+                var label = new global::System.Text.StringBuilder();
 
                 // Value and text are HTML-encoded, so item values and text cannot break out of the
                 // attribute or the label.
-                bString.AppendFormat(radioButtonFormat, '"', ClientID + "_" + i, UniqueID, HttpUtility.HtmlAttributeEncode(Items[i].Value), Items[i].Selected ? " checked" : "");
-                bString2.AppendFormat(lableFormat, '"', ClientID + "_" + i, HttpUtility.HtmlEncode(Items[i].Text));
+                radioButton.AppendFormat(radioButtonFormat, '"', ClientID + "_" + i, UniqueID, HttpUtility.HtmlAttributeEncode(Items[i].Value), Items[i].Selected ? " checked" : "");
+                label.AppendFormat(labelFormat, '"', ClientID + "_" + i, HttpUtility.HtmlEncode(Items[i].Text));
 
-                output.WriteLine(bString.ToString());
-                output.WriteLine(bString2.ToString());
+                output.WriteLine(radioButton.ToString());
+                output.WriteLine(label.ToString());
 
                 output.Indent--;
                 output.WriteLine("</li>");
