@@ -11,7 +11,7 @@ namespace FenviTec.Common.Web.UI.WebControls
     [ToolboxData("<{0}:GoogleAnalytics runat=server />")]
     public class GoogleAnalytics : Control
     {
-        private readonly StringBuilder _googleAnalScript=new StringBuilder();
+        private readonly StringBuilder _googleAnalyticsScript=new StringBuilder();
 
         /// <summary>
         /// Default Constructor
@@ -27,12 +27,12 @@ namespace FenviTec.Common.Web.UI.WebControls
             const string s5 = @"pageTracker._trackPageview();";
             const string s6 = @"} catch(err) {}";
             
-            _googleAnalScript.Append(s1);
-            _googleAnalScript.Append(s2);
-            _googleAnalScript.Append(s3);
-            _googleAnalScript.Append(s4);
-            _googleAnalScript.Append(s5);
-            _googleAnalScript.Append(s6);
+            _googleAnalyticsScript.Append(s1);
+            _googleAnalyticsScript.Append(s2);
+            _googleAnalyticsScript.Append(s3);
+            _googleAnalyticsScript.Append(s4);
+            _googleAnalyticsScript.Append(s5);
+            _googleAnalyticsScript.Append(s6);
         }
 
         #region Overridden Methods
@@ -47,10 +47,10 @@ namespace FenviTec.Common.Web.UI.WebControls
             if (string.IsNullOrEmpty(TrackerId)) return;
             // The replacement changes the shared builder, so a second Render would find no
             // placeholder left to replace.
-            _googleAnalScript.Replace("{TrackerId}", TrackerId);
+            _googleAnalyticsScript.Replace("{TrackerId}", TrackerId);
             var script = new HtmlGenericControl(HtmlTextWriterTag.Script.ToString().ToLower());
             script.Attributes.Add("type", "text/javascript");
-            script.InnerHtml = _googleAnalScript.ToString();
+            script.InnerHtml = _googleAnalyticsScript.ToString();
             // The script is added as a child during Render, so base.Render writes it out in the
             // same pass.
             Controls.Add(script);
