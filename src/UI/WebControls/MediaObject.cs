@@ -17,7 +17,7 @@ namespace FenviTec.Common.Web.UI.WebControls {
         /// This entry supplies any class id, codebase or plugins page still empty when the control
         /// renders.
         /// </summary>
-        const string DefaultControllerName = "WindowsMedia";
+        const string DefaultPlayerName = "WindowsMedia";
         const string ClassIdKey = "classid";
         const string CodebaseKey = "codebase";
         const string PluginsPageKey = "pluginspage";
@@ -52,7 +52,7 @@ namespace FenviTec.Common.Web.UI.WebControls {
         /// Player setter and Render read directly. The minimum height is kept as text and parsed by
         /// Player.
         /// </summary>
-        private readonly Dictionary<string, Dictionary<string, string>> _controllers = new Dictionary<string, Dictionary<string, string>> {
+        private readonly Dictionary<string, Dictionary<string, string>> _players = new Dictionary<string, Dictionary<string, string>> {
                    {
                        "Quicktime", new Dictionary<string, string> { 
                            {ClassIdKey,"clsid:02BF25D5-8C17-4B23-BC80-D3488ABDDC6B"}, 
@@ -62,7 +62,7 @@ namespace FenviTec.Common.Web.UI.WebControls {
                        }
                    },
                    {
-                       DefaultControllerName, new Dictionary<string, string> {
+                       DefaultPlayerName, new Dictionary<string, string> {
                            {ClassIdKey,"6BF52A52-394A-11d3-B153-00C04F79FAA6"},
                            {CodebaseKey,"http://activex.microsoft.com/activex/controls/mplayer/en/ nsmp2inf.cab"},
                            {PluginsPageKey,"http://www.microsoft.com/windows/windowsmedia/download/"},
@@ -103,15 +103,15 @@ namespace FenviTec.Common.Web.UI.WebControls {
             if (!File.Exists(HttpContext.Current.Server.MapPath(FileUrl)))
                 return;
 
-            //set the controller values
+            //set the player values
             if (string.IsNullOrEmpty(ClassId))
-                ClassId = _controllers[DefaultControllerName][ClassIdKey];
+                ClassId = _players[DefaultPlayerName][ClassIdKey];
             // Each empty value falls back on its own and is stored back into its property, so
             // later renders reuse it.
             if (string.IsNullOrEmpty(Codebase))
-                Codebase = _controllers[DefaultControllerName][CodebaseKey];
+                Codebase = _players[DefaultPlayerName][CodebaseKey];
             if (string.IsNullOrEmpty(PluginsPage))
-                PluginsPage = _controllers[DefaultControllerName][PluginsPageKey];
+                PluginsPage = _players[DefaultPlayerName][PluginsPageKey];
             // This covers an extension with no entry in the MIME table.
             if (string.IsNullOrEmpty(MimeType))
                 MimeType = DefaultMimeType;
@@ -306,14 +306,14 @@ namespace FenviTec.Common.Web.UI.WebControls {
         public string Player {
             set {
                 // Unknown names are ignored, and the lookup is case-sensitive.
-                if (!_controllers.ContainsKey(value))
+                if (!_players.ContainsKey(value))
                     return;
-                _classId = _controllers[value][ClassIdKey];
-                _codebase = _controllers[value][CodebaseKey];
-                _pluginsPage = _controllers[value][PluginsPageKey];
+                _classId = _players[value][ClassIdKey];
+                _codebase = _players[value][CodebaseKey];
+                _pluginsPage = _players[value][PluginsPageKey];
                 // This overwrites Height with the player's minimum height in pixels, for example
                 // 16 for "Quicktime". Set Height after Player to keep your own value.
-                _height = int.Parse(_controllers[value][MinHeightKey]);
+                _height = int.Parse(_players[value][MinHeightKey]);
             }
         }
         /// <summary>
