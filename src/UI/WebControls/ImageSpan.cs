@@ -172,8 +172,7 @@ namespace FenviTec.Common.Web.UI.WebControls
 
         private void UpdateContainer()
         {
-            var containerclass = !string.IsNullOrEmpty(ContainerClass) ? ContainerClass : DefaultContainerClass;
-            _container.CssClass = containerclass;
+            _container.CssClass = !string.IsNullOrEmpty(ContainerClass) ? ContainerClass : DefaultContainerClass;
             _container.Attributes.Add(HtmlTextWriterAttribute.Style.ToString(), ContainerStyle);
 
             // The container takes the image's size only when neither a class nor a style is given,
