@@ -52,8 +52,7 @@ namespace FenviTec.Common.Web
                     if (count != 0)
                     {
                         // The page is decoded as UTF-8, which reads ASCII pages unchanged.
-                        string tempString = new string(chars, 0, decoder.GetChars(buf, 0, count, chars, 0));
-                        sb.Append(tempString);
+                        sb.Append(chars, 0, decoder.GetChars(buf, 0, count, chars, 0));
                     }
                 }
                 while (count > 0);
