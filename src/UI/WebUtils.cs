@@ -42,12 +42,9 @@ namespace FenviTec.Common.Web.UI {
         /// <param name="key">The key used as input to the query.</param>
         /// <returns>The value from the query string as a String.</returns>
         public static string GetValueFromQueryStringAsString(string key) {
-            string result = null;
-            // ASP.NET has already decoded QueryString values, so a raw "a%2Bb" comes back as "a+b".
-            if (global::System.Web.HttpContext.Current.Request.QueryString[key] != null) {
-                result = global::System.Web.HttpContext.Current.Request.QueryString[key];
-            }
-            return result;
+            // ASP.NET has already decoded QueryString values, so a raw "a%2Bb" comes back as "a+b",
+            // and a missing key gives null.
+            return global::System.Web.HttpContext.Current.Request.QueryString[key];
         }
         /// <summary>
         /// Gets the value from the query string as an Integer.
